@@ -51,8 +51,8 @@ namespace UnityEngine
         /// </summary>
         public static bool IsTouchingLayers(Collider2D collider, int layerMask)
         {
-            return Colliders().Any(other => other != collider && (layerMask & 1 << other.gameObject.layer) != 0
-                && Overlap(collider, other).x > -touchTolerance && Overlap(collider, other).y > -touchTolerance);
+            return Colliders().Where(other => other != collider && (layerMask & 1 << other.gameObject.layer) != 0)
+                .Select(other => Overlap(collider, other)).Any(overlap => overlap.x > -touchTolerance && overlap.y > -touchTolerance);
         }
 
         internal static void Simulate(float deltaTime)
@@ -68,7 +68,11 @@ namespace UnityEngine
                 Transform t = body.transform;
                 t.position = new Vector3(t.position.x + rigidbody.velocity.x * deltaTime, t.position.y + rigidbody.velocity.y * deltaTime, t.position.z);
                 Collider2D own = body.GetComponent<Collider2D>();
-                foreach (Collider2D other in own == null ? new Collider2D[0] : Colliders().Where(c => c.gameObject != body).ToArray())
+                if (own == null)
+                {
+                    continue;
+                }
+                foreach (Collider2D other in Colliders().Where(c => c.gameObject != body).ToArray())
                 {
                     Vector2 overlap = Overlap(own, other);
                     if (overlap.x <= 0 || overlap.y <= 0)
