@@ -87,7 +87,7 @@ namespace UnityEngine
         /// </summary>
         public static float Range(float min, float max)
         {
-            return min + (float)generator.NextDouble() * (max - min);
+            return min + (float)(generator.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
         }
 
         /// <summary>
