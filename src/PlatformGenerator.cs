@@ -48,10 +48,8 @@ public class PlatformGenerator : MonoBehaviour
             spike = Random.Range(1, 10);
             if (spike == 4)
             {
-                // The spike sits half a unit above the platform, and z moves by 5, which also
-                // carries into later platforms.
-                transform.position = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z + 5);
-                GameObject spikeClone = Instantiate(theSpike, transform.position, transform.rotation);
+                // The spike sits half a unit above the platform and 5 deeper; the generator stays put.
+                GameObject spikeClone = Instantiate(theSpike, new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z + 5), transform.rotation);
                 spikeCloneNum++;
                 spikeCloneName = "Spike(" + spikeCloneNum + ")";
                 spikeClone.name = spikeCloneName;
